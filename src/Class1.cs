@@ -269,11 +269,11 @@ namespace smarteditlite
 					return;
 			} 
 				
-			if (scanType == SE_SCANS.BINARY)
+			if (scanType == SE_SCANS.WORDS)
 				{
 				foreach (var c in from c in this.m_List orderby c.Value.m_nCount descending, c.Value.m_String select c)
 					{
-						// Phrases seen only once are left out of the report.
+						// Words seen only once are left out of the report.
 						if (c.Value.m_nCount > 1)
 						{
 						string sWrite = String.Format("{0}\t{1}", c.Value.m_nCount, c.Value.m_String);

@@ -241,7 +241,7 @@ namespace smarteditlite
 				for (nNumIndex = 0; nNumIndex < m_Cliches.Count && !Status.m_bStop; nNumIndex++)
 				{
 					sDocWord = m_Cliches[nNumIndex].ToLower();
-					sTempDocWord = sText;
+					sTempDocWord = sText.ToLower();
 					// nTextUpTo is always 0 here, so each search covers the whole remaining
 					// string.
 					nPos = sTempDocWord.IndexOf(sDocWord, nTextUpTo, System.StringComparison.Ordinal);
@@ -273,7 +273,7 @@ namespace smarteditlite
 				for(nNumIndex = 0; nNumIndex < m_Tags.Count && !Status.m_bStop; nNumIndex++)
 				{
 					sDocWord			= m_Tags[nNumIndex].ToLower();
-					sTempDocWord		= sText;
+					sTempDocWord		= sText.ToLower();
 					nPos = sTempDocWord.IndexOf(sDocWord, nTextUpTo, System.StringComparison.Ordinal);
 					while (nPos != -1)
 					{

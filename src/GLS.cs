@@ -282,7 +282,7 @@ namespace smarteditlite
                 bOut = false;
             }
 
-            if (bOut && nStart > 1 && !CharIsWordBreak(sSentence[nStart - 1]))
+            if (bOut && nStart > 0 && !CharIsWordBreak(sSentence[nStart - 1]))
             {
                 bOut = false;
             }

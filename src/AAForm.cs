@@ -57,7 +57,7 @@ namespace smarteditlite
 				m_Grids[i].Dock					= DockStyle.Fill;
 				m_Grids[i].ReadOnly				= true;
 				m_Grids[i].AllowUserToAddRows	= false;
-				m_Grids[i].AutoSizeColumnsMode	= DataGridViewAutoSizeColumnsMode.AllCells;
+				m_Grids[i].AutoSizeColumnsMode	= DataGridViewAutoSizeColumnsMode.Fill;
 				TabPage page = new TabPage(m_TabNames[i]);
 				page.Controls.Add(m_Grids[i]);
 				tabs.TabPages.Add(page);

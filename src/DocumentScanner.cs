@@ -234,6 +234,8 @@ namespace smarteditlite
 			//...Count the cliches...
 			int nTextUpTo = 0;
 			int nPos = 0;
+			// Clichés and tags are lower-cased, so they are searched for in the lower-cased text.
+			string sLowerText = sText.ToLower();
 			if (m_Settings.m_bScanCliches && !Status.m_bStop)
 			{
 				Status.Update(SE_SCANS.CLICHES, m_Cliches.Count + 1, 1, ++nScanProgress);
@@ -241,7 +243,7 @@ namespace smarteditlite
 				for (nNumIndex = 0; nNumIndex < m_Cliches.Count && !Status.m_bStop; nNumIndex++)
 				{
 					sDocWord = m_Cliches[nNumIndex].ToLower();
-					sTempDocWord = sText.ToLower();
+					sTempDocWord = sLowerText;
 					// nTextUpTo is always 0 here, so each search covers the whole remaining
 					// string.
 					nPos = sTempDocWord.IndexOf(sDocWord, nTextUpTo, System.StringComparison.Ordinal);
@@ -273,7 +275,7 @@ namespace smarteditlite
 				for(nNumIndex = 0; nNumIndex < m_Tags.Count && !Status.m_bStop; nNumIndex++)
 				{
 					sDocWord			= m_Tags[nNumIndex].ToLower();
-					sTempDocWord		= sText.ToLower();
+					sTempDocWord		= sLowerText;
 					nPos = sTempDocWord.IndexOf(sDocWord, nTextUpTo, System.StringComparison.Ordinal);
 					while (nPos != -1)
 					{

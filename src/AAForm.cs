@@ -8,7 +8,7 @@ namespace smarteditlite
 	/// </summary>
 	public class AAForm : Form
 	{
-		// In the order of the result lists in ShowResults.
+		// In the order of the result lists in RunChecks.
 		static readonly string[] m_TabNames = { "Repeated Words", "Repeated Phrases", "Clichés", "Dialogue Tags", "Adverbs", "Monitored Words" };
 
 		internal AppSettings		m_Settings	= new AppSettings();

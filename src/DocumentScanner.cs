@@ -63,9 +63,9 @@ namespace smarteditlite
 			m_Settings	= Settings;
 
 			//...Load engine word lists...
-			GLS.ReadEncryptedFile(m_Adverbs, m_Settings.m_sFilesFolder + "adverbs.sefl");
-			GLS.ReadEncryptedFile(m_Cliches, m_Settings.m_sFilesFolder + "cliches.sefl");
-			GLS.ReadEncryptedFile(m_Tags, m_Settings.m_sFilesFolder + "dialogtags.sefl");
+			GLS.ReadEncryptedFile(m_Adverbs, m_Settings.m_sFilesFolder + GLS.m_sAdverbsFile);
+			GLS.ReadEncryptedFile(m_Cliches, m_Settings.m_sFilesFolder + GLS.m_sClichesFile);
+			GLS.ReadEncryptedFile(m_Tags, m_Settings.m_sFilesFolder + GLS.m_sTagsFile);
 
 			//...Load user word lists...
 			ReloadCustomFiles();
@@ -80,9 +80,9 @@ namespace smarteditlite
 			m_IgWords.Clear();
 			m_MonitoredWords.Clear();
 
-			GLS.LoadFile(m_Phrases, m_Settings.m_sCustomFilesFolder + "ignoredphrases.txt");
-			GLS.LoadFile(m_IgWords, m_Settings.m_sCustomFilesFolder + "ignoredwords.txt");
-			GLS.LoadFile(m_MonitoredWords, m_Settings.m_sCustomFilesFolder + "monitoredwords.txt");
+			GLS.LoadFile(m_Phrases, m_Settings.m_sCustomFilesFolder + GLS.m_sPhrasesFile);
+			GLS.LoadFile(m_IgWords, m_Settings.m_sCustomFilesFolder + GLS.m_sWordsFile);
+			GLS.LoadFile(m_MonitoredWords, m_Settings.m_sCustomFilesFolder + GLS.m_sMonitoredWordsFile);
 		}
 
 		//-----------------------------------------------------------------------------
@@ -97,12 +97,12 @@ namespace smarteditlite
 			GLS.DeDupStringList(m_IgWords);
 			GLS.DeDupStringList(m_MonitoredWords);
 
-			GLS.WriteFile(m_Adverbs, m_Settings.m_sWorkingFolder + "adverbs.sefl");
-			GLS.WriteFile(m_Cliches, m_Settings.m_sWorkingFolder + "cliches.sefl");
-			GLS.WriteFile(m_Tags, m_Settings.m_sWorkingFolder + "dialogtags.sefl");
-			GLS.WriteFile(m_Phrases, m_Settings.m_sWorkingFolder + "ignoredphrases.txt");
-			GLS.WriteFile(m_IgWords, m_Settings.m_sWorkingFolder + "ignoredwords.txt");
-			GLS.WriteFile(m_MonitoredWords, m_Settings.m_sWorkingFolder + "monitoredwords.txt");
+			GLS.WriteFile(m_Adverbs, m_Settings.m_sWorkingFolder + GLS.m_sAdverbsFile);
+			GLS.WriteFile(m_Cliches, m_Settings.m_sWorkingFolder + GLS.m_sClichesFile);
+			GLS.WriteFile(m_Tags, m_Settings.m_sWorkingFolder + GLS.m_sTagsFile);
+			GLS.WriteFile(m_Phrases, m_Settings.m_sWorkingFolder + GLS.m_sPhrasesFile);
+			GLS.WriteFile(m_IgWords, m_Settings.m_sWorkingFolder + GLS.m_sWordsFile);
+			GLS.WriteFile(m_MonitoredWords, m_Settings.m_sWorkingFolder + GLS.m_sMonitoredWordsFile);
 		}
 
 		//-----------------------------------------------------------------------------

@@ -13,7 +13,7 @@ namespace smarteditlite
         public const string m_sAdverbsFile = "adverbs.sefl";
         public const string m_sClichesFile = "cliches.sefl";
         public const string m_sTagsFile = "dialogtags.sefl";
-        public const string m_sPhrasessFile = "ignoredphrases.txt";
+        public const string m_sPhrasesFile = "ignoredphrases.txt";
         public const string m_sWordsFile = "ignoredwords.txt";
         public const string m_sMonitoredWordsFile = "monitoredwords.txt";
         public const string m_sSettingsFile = "settings.dat";

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using DevExpress.XtraEditors;
 using System;
 using System.Windows.Forms;
 

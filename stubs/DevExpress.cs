@@ -20,8 +20,3 @@ namespace DevExpress.LookAndFeel
         public bool UseWindowsXPTheme;
     }
 }
-
-// GLS.cs names this namespace in a using directive and calls nothing from it.
-namespace DevExpress.XtraEditors
-{
-}

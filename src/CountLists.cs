@@ -247,7 +247,7 @@ namespace smarteditlite
 			}
 			else
 			{
-				var CountSort = m_List.OrderByDescending(CountStruct => CountStruct.Value.m_nCount);
+				var CountSort = m_List.OrderByDescending(c => c.Value.m_nCount);
 				foreach (var c in CountSort)
 					List.Add(c.Value);
 			}

@@ -168,7 +168,7 @@ namespace smarteditlite
         // only space chars, not extended spaces
         public static bool IsSpace(char ch)
         {
-            if (ch == ' ' || ch == '\t' || ch == '\n' || ch == '\v' || ch == '\f' || ch == '\r' || ch == '\n')
+            if (ch == ' ' || ch == '\t' || ch == '\n' || ch == '\v' || ch == '\f' || ch == '\r')
                 return true;
             return false;
         }
@@ -319,8 +319,7 @@ namespace smarteditlite
         {
             try
             {
-                int nOut = Int32.Parse(s);
-                return nOut;
+                return Int32.Parse(s);
             }
             catch
             {
